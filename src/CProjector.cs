@@ -129,6 +129,7 @@ namespace プロジェクタ自動OFF
         private void SendStart(CCommandData SendCommandData)
         {
             NowSendCommand = SendCommandData;
+            Connected = true;
 
             Connection();
         }

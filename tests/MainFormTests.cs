@@ -20,7 +20,7 @@ namespace プロジェクタ自動OFF.Tests
             {
                 DataGridView grid = Ui.Grid(form);
                 Assert.Equal(new[] { "会議室A", "会議室B" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["C_名称"].Value));
-                Assert.Equal(2, grid.Rows[1].Cells["C_No"].Value);
+                Assert.Equal(2, Ui.Cell(form, 1, "C_No"));
                 Assert.False(Ui.Find<Button>(form, "B_登録").Enabled);
                 Assert.True(Ui.Find<Button>(form, "B_全数調査").Enabled);
                 Assert.Contains("opened", File.ReadAllText(Path.Combine(Ui.DataDir, "SystemLog.txt")));
@@ -34,7 +34,7 @@ namespace プロジェクタ自動OFF.Tests
             Ui.Reset();
             Ui.Run(form =>
             {
-                Ui.Find<CheckBox>(form, "CB_キーロック").Checked = false;
+                Ui.Unlock(form);
                 Assert.All(new[] { "B_登録", "B_変更", "B_削除", "B_電源ON", "B_電源OFF" }, b => Assert.True(Ui.Find<Button>(form, b).Enabled));
             });
         }
@@ -45,7 +45,7 @@ namespace プロジェクタ自動OFF.Tests
             Ui.Reset();
             Ui.Run(form =>
             {
-                Ui.Find<CheckBox>(form, "CB_キーロック").Checked = false;
+                Ui.Unlock(form);
                 Ui.Answer(() => Ui.Click(form, "B_登録"), Ui.Enter("ホール", "127.0.0.1", "1"));
                 Assert.Equal("ホール", Ui.Grid(form).Rows.Cast<DataGridViewRow>().Single().Cells["C_名称"].Value);
                 Assert.Equal(1, form.Action.ProjectorList.Single().ProjectorData.PortNo);
@@ -61,7 +61,7 @@ namespace プロジェクタ自動OFF.Tests
             Ui.Reset();
             Ui.Run(form =>
             {
-                Ui.Find<CheckBox>(form, "CB_キーロック").Checked = false;
+                Ui.Unlock(form);
                 Assert.Equal(new[] { message }, Ui.Answer(() => Ui.Click(form, "B_登録"), Ui.Enter("x", ip, port)));
                 Assert.Empty(form.Action.ProjectorList);
                 Assert.Equal(0, Ui.Grid(form).Rows.Count);
@@ -74,11 +74,11 @@ namespace プロジェクタ自動OFF.Tests
             Ui.Reset(Ui.Data("旧"), Ui.Data("他"));
             Ui.Run(form =>
             {
-                Ui.Find<CheckBox>(form, "CB_キーロック").Checked = false;
+                Ui.Unlock(form);
                 Ui.Select(form, 0);
                 CProjector projector = form.Action.ProjectorList[0];
                 Ui.Answer(() => Ui.Click(form, "B_変更"), Ui.Enter("新", "127.0.0.2", "2"));
-                Assert.Equal("新", Ui.Grid(form).Rows[0].Cells["C_名称"].Value);
+                Assert.Equal("新", Ui.Cell(form, 0, "C_名称"));
                 Assert.Equal("127.0.0.2", projector.ProjectorData.IpAddress);
                 Assert.Same(projector, form.Action.ProjectorList[0]);
             });
@@ -92,7 +92,7 @@ namespace プロジェクタ自動OFF.Tests
             Ui.Reset(Ui.Data("A"), Ui.Data("B"));
             Ui.Run(form =>
             {
-                Ui.Find<CheckBox>(form, "CB_キーロック").Checked = false;
+                Ui.Unlock(form);
                 Ui.Select(form, rows);
                 Assert.Equal(new[] { "プロジェクタが選択されていません。" }, Ui.Answer(() => Ui.Click(form, "B_変更"), f => Assert.Fail("dialog opened")));
             });
@@ -104,7 +104,7 @@ namespace プロジェクタ自動OFF.Tests
             Ui.Reset(Ui.Data("A"), Ui.Data("B"), Ui.Data("C"));
             Ui.Run(form =>
             {
-                Ui.Find<CheckBox>(form, "CB_キーロック").Checked = false;
+                Ui.Unlock(form);
                 Ui.Select(form, 0, 2);
                 Ui.Click(form, "B_削除");
                 Assert.Equal("B", form.Action.ProjectorList.Single().ProjectorData.Name);
@@ -118,7 +118,7 @@ namespace プロジェクタ自動OFF.Tests
             Ui.Reset(Ui.Data("A"));
             Ui.Run(form =>
             {
-                Ui.Find<CheckBox>(form, "CB_キーロック").Checked = false;
+                Ui.Unlock(form);
                 Ui.Answer(() => Ui.Click(form, "B_登録"), Ui.Enter("B", "127.0.0.1", "1"));
                 Ui.Menu(form, "アプリケーションの終了ToolStripMenuItem");
                 Assert.True(form.IsDisposed);
@@ -142,7 +142,7 @@ namespace プロジェクタ自動OFF.Tests
             Ui.Reset(Ui.Data("控え"));
             File.Copy(Ui.DataFile("SetupData.xml"), Ui.DataFile("SetupData.xbak"));
             File.WriteAllText(Ui.DataFile("SetupData.xml"), "<壊れた");
-            Assert.Single(Ui.Run(form => Assert.Equal("控え", Ui.Grid(form).Rows[0].Cells["C_名称"].Value)));
+            Assert.Single(Ui.Run(form => Assert.Equal("控え", Ui.Cell(form, 0, "C_名称"))));
         }
 
         [Fact]

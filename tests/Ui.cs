@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -22,12 +23,26 @@ namespace プロジェクタ自動OFF.Tests
         internal static readonly string Root = Path.Combine(Path.GetTempPath(), "ProjectorAutoOffTests" + Process.GetCurrentProcess().Id);
         internal static readonly string Bin = Path.Combine(Root, "bin");
         internal static readonly string DataDir;
+        /// <summary>
+        /// Every form runs on this one UI thread, as in the program: the async exchange returns to
+        /// the thread of the first form.
+        /// </summary>
+        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
 
         static Ui()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
             Environment.SetEnvironmentVariable("PATH", Bin + ":" + Environment.GetEnvironmentVariable("PATH"));
             DataDir = DllShare.CApp.GetUserAppDataPath();
+            Thread thread = new Thread(() =>
+            {
+                foreach (Action work in Work.GetConsumingEnumerable())
+                {
+                    work();
+                }
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
         }
 
         /// <summary>
@@ -79,34 +94,36 @@ namespace プロジェクタ自動OFF.Tests
         }
 
         /// <summary>
-        /// Shows a new main form, waits for Shown, runs body and closes the form if body left it open;
+        /// Shows a new main form on the UI thread, waits for Shown, runs body and closes the form if body left it open;
         /// returns the messages shown while starting.
         /// </summary>
         internal static List<string> Run(Action<CMainForm> body)
         {
             Exception error = null;
             List<string> messages = null;
-            Thread thread = new Thread(() =>
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
             {
-                try
+                Work.Add(() =>
                 {
-                    CMainForm form = new CMainForm();
-                    messages = Answer(form.Show);
-                    Pump(() => Find<CheckBox>(form, "CB_キーロック").Checked);
-                    body(form);
-                    if (!form.IsDisposed)
+                    try
                     {
-                        form.Close();
+                        CMainForm form = new CMainForm();
+                        messages = Answer(form.Show);
+                        Pump(() => Find<CheckBox>(form, "CB_キーロック").Checked);
+                        body(form);
+                        if (!form.IsDisposed)
+                        {
+                            form.Close();
+                        }
                     }
-                }
-                catch (Exception e)
-                {
-                    error = e;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+                    catch (Exception e)
+                    {
+                        error = e;
+                    }
+                    done.Set();
+                });
+                done.Wait();
+            }
             if (error != null)
             {
                 ExceptionDispatchInfo.Capture(error).Throw();
@@ -120,11 +137,12 @@ namespace プロジェクタ自動OFF.Tests
         internal static void Pump(Func<bool> done, int ms = 10000)
         {
             Stopwatch watch = Stopwatch.StartNew();
+            Application.DoEvents();
             while (!done())
             {
                 Assert.True(watch.ElapsedMilliseconds < ms, "timed out");
-                Application.DoEvents();
                 Thread.Sleep(10);
+                Application.DoEvents();
             }
         }
 
@@ -141,6 +159,16 @@ namespace プロジェクタ自動OFF.Tests
         internal static void Menu(Form form, string name)
         {
             form.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).Single(i => i.Name == name).PerformClick();
+        }
+
+        internal static void Unlock(Form form)
+        {
+            Find<CheckBox>(form, "CB_キーロック").Checked = false;
+        }
+
+        internal static object Cell(Form form, int row, string column)
+        {
+            return Grid(form).Rows[row].Cells[column].Value;
         }
 
         internal static DataGridView Grid(Form form)
