@@ -30,6 +30,19 @@ namespace プロジェクタ自動OFF.Tests
             Ui.Pump(() => watch.ElapsedMilliseconds > 300);
         }
 
+        /// <summary>
+        /// Unlocks the keys, selects the first row and clicks the buttons.
+        /// </summary>
+        private static void Press(CMainForm form, params string[] buttons)
+        {
+            Ui.Unlock(form);
+            Ui.Select(form, 0);
+            foreach (string button in buttons)
+            {
+                Ui.Click(form, button);
+            }
+        }
+
         [Fact]
         public void PowerOn_SwitchesSelectedProjectorOn()
         {
@@ -37,9 +50,7 @@ namespace プロジェクタ自動OFF.Tests
             Ui.Reset(Data("A", pj));
             Ui.Run(form =>
             {
-                Ui.Unlock(form);
-                Ui.Select(form, 0);
-                Ui.Click(form, "B_電源ON");
+                Press(form, "B_電源ON");
                 Settle(() => "○".Equals(Ui.Cell(form, 0, "C_電源")));
             });
             Assert.True(pj.Power);
@@ -53,9 +64,7 @@ namespace プロジェクタ自動OFF.Tests
             Ui.Reset(Data("A", pj));
             Ui.Run(form =>
             {
-                Ui.Unlock(form);
-                Ui.Select(form, 0);
-                Ui.Click(form, "B_電源OFF");
+                Press(form, "B_電源OFF");
                 Settle(() => 800.Equals(Ui.Cell(form, 0, "C_ランプ2")));
                 Assert.Equal(1200, Ui.Cell(form, 0, "C_ランプ1"));
                 Assert.Equal("", Ui.Cell(form, 0, "C_電源"));
@@ -185,9 +194,7 @@ namespace プロジェクタ自動OFF.Tests
             Projector pj = null;
             Ui.Run(form =>
             {
-                Ui.Unlock(form);
-                Ui.Select(form, 0);
-                Ui.Click(form, "B_個別調査");
+                Press(form, "B_個別調査");
                 Settle(() => true);
                 pj = new Projector(port, null, 1200);
                 Ui.Click(form, "B_電源ON");
@@ -203,10 +210,7 @@ namespace プロジェクタ自動OFF.Tests
             Ui.Reset(Data("A", pj));
             Ui.Run(form =>
             {
-                Ui.Unlock(form);
-                Ui.Select(form, 0);
-                Ui.Click(form, "B_電源ON");
-                Ui.Click(form, "B_電源OFF");
+                Press(form, "B_電源ON", "B_電源OFF");
                 Settle(() => pj.Requests.Count == 3);
             });
             Assert.Equal(new[] { "%1POWR 1", "%1POWR 0", "%1LAMP ?" }, pj.Requests);
