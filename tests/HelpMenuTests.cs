@@ -32,9 +32,7 @@ namespace プロジェクタ自動OFF.Tests
         public void HelpItem_OpensItsAddress(string item, string address)
         {
             Ui.Reset();
-#pragma warning disable SYSLIB0013
             address = Uri.EscapeUriString(address);
-#pragma warning restore SYSLIB0013
             Ui.Run(form => Assert.Equal(address, Ui.Opened(address, () => Ui.Menu(form, item))));
         }
 

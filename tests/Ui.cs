@@ -199,11 +199,11 @@ namespace プロジェクタ自動OFF.Tests
             Action check = () =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                FieldInfo text = dialog?.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 if (dialog == null)
                 {
                     return;
                 }
+                FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 if (text != null)
                 {
                     messages.Add((string)text.GetValue(dialog));
