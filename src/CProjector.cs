@@ -63,15 +63,19 @@ namespace プロジェクタ自動OFF
         internal void AckWaitSet()
         {
             AckWaitTimer.Interval = 30000;
+            AckWaitTimer.SynchronizingObject = CMainForm.MainForm;
             AckWaitTimer.Start();
         }
         /// <summary>
-        /// Runs on a timer thread, not the UI thread, so it can touch the queue while UI-thread
-        /// code does too.
+        /// Raised on the UI thread (SynchronizingObject), so it never touches the queue while other
+        /// UI-thread code does; a reply handled meanwhile has already stopped the timer.
         /// </summary>
         private void OnTimedEvent(object sender, ElapsedEventArgs e)
         {
-            NextCommandStart();
+            if (AckWaitTimer.Enabled)
+            {
+                NextCommandStart();
+            }
         }
 
         /// <summary>
@@ -189,12 +193,14 @@ namespace プロジェクタ自動OFF
         }
 
         /// <summary>
-        /// Safe to call repeatedly: each handle is nulled after closing, and the connected flag is
-        /// cleared.
+        /// Safe to call repeatedly: each handle is nulled, and the connected flag is cleared. The
+        /// stream is nulled before closing, so the read that the close ends is taken as stale.
         /// </summary>
         internal void SocketClose()
         {
             LinkOK = false;
+            NetworkStream ClosingStream = stream;
+            stream = null;
 
             if (Client != null)
             {
@@ -202,11 +208,10 @@ namespace プロジェクタ自動OFF
                 Client = null;
             }
 
-            if (stream != null)
+            if (ClosingStream != null)
             {
-                stream.Close();
-                stream.Dispose();
-                stream = null;
+                ClosingStream.Close();
+                ClosingStream.Dispose();
             }
 
             Connected = false;
@@ -298,14 +303,23 @@ namespace プロジェクタ自動OFF
             {
                 if (ClientCheck())
                 {
+                    int ReadByte;
                     InData.SetBufByte(0);
                     try
                     {
-                        InData.SetBufByte(stream.EndRead(ar));
+                        ReadByte = stream.EndRead(ar);
+                        InData.SetBufByte(ReadByte);
                     }
                     catch
                     {
                         // End I/O error
+                        SetReadError();
+                        return;
+                    }
+                    // Zero bytes: the projector closed the connection, so the exchange ends as on an
+                    // I/O error.
+                    if (ReadByte == 0)
+                    {
                         SetReadError();
                         return;
                     }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using Xunit;
 using Projector = PJLinkProjector.PJLinkProjector;
@@ -201,6 +204,86 @@ namespace プロジェクタ自動OFF.Tests
                 Settle(() => pj.Requests.Count > 0);
             });
             Assert.Equal(new[] { "%1POWR 1" }, pj.Requests);
+        }
+
+        /// <summary>
+        /// Listens on 127.0.0.1 and either closes each connection at once, or greets without a
+        /// password and records the request it never answers; one entry per connection.
+        /// </summary>
+        private static TcpListener Unanswering(bool greet, List<string> requests)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        TcpClient client = listener.AcceptTcpClient();
+                        string request = "";
+                        if (greet)
+                        {
+                            NetworkStream stream = client.GetStream();
+                            stream.Write(Encoding.ASCII.GetBytes("PJLINK 0\r"), 0, 9);
+                            for (int b; (b = stream.ReadByte()) > 0 && b != '\r';)
+                            {
+                                request += (char)b;
+                            }
+                        }
+                        else
+                        {
+                            client.Close();
+                        }
+                        requests.Add(request);
+                    }
+                }
+                catch (Exception e) when (e is SocketException || e is IOException)
+                {
+                    // Stop ends the listener.
+                }
+            }) { IsBackground = true }.Start();
+            return listener;
+        }
+
+        private static CProjectorData Data(TcpListener listener)
+        {
+            return Ui.Data("A", port: ((IPEndPoint)listener.LocalEndpoint).Port);
+        }
+
+        [Fact]
+        public void ClosedConnection_EndsExchangeAndNextCommandGoesOut()
+        {
+            List<string> connections = new List<string>();
+            TcpListener closer = Unanswering(false, connections);
+            Ui.Reset(Data(closer));
+            Ui.Run(form =>
+            {
+                Ui.Select(form, 0);
+                Ui.Click(form, "B_個別調査");
+                Settle(() => connections.Count == 2);
+            });
+            closer.Stop();
+            Assert.Equal(2, connections.Count);
+        }
+
+        [Fact]
+        public void UnansweredRequest_TimesOutAndNextCommandGoesOut()
+        {
+            List<string> requests = new List<string>();
+            TcpListener silent = Unanswering(true, requests);
+            Ui.Reset(Data(silent));
+            Ui.Run(form =>
+            {
+                Press(form, "B_個別調査", "B_電源ON");
+                Settle(() => requests.Count == 1);
+                // The thirty second reply timer is running: shorten it.
+                FieldInfo timer = typeof(CProjector).GetField("AckWaitTimer", BindingFlags.NonPublic | BindingFlags.Instance);
+                ((System.Timers.Timer)timer.GetValue(form.Action.ProjectorList[0])).Interval = 100;
+                Settle(() => requests.Count == 2);
+            });
+            silent.Stop();
+            Assert.Equal(new[] { "%1POWR ?", "%1LAMP ?" }, requests);
         }
 
         [Fact]
