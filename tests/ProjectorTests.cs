@@ -5,7 +5,6 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using Xunit;
 using Projector = PJLinkProjector.PJLinkProjector;
@@ -224,12 +223,8 @@ namespace プロジェクタ自動OFF.Tests
                         string request = "";
                         if (greet)
                         {
-                            NetworkStream stream = client.GetStream();
-                            stream.Write(Encoding.ASCII.GetBytes("PJLINK 0\r"), 0, 9);
-                            for (int b; (b = stream.ReadByte()) > 0 && b != '\r';)
-                            {
-                                request += (char)b;
-                            }
+                            Projector.Send(client.GetStream(), "PJLINK 0");
+                            request = Projector.ReadLine(client.GetStream());
                         }
                         else
                         {

@@ -140,13 +140,13 @@ namespace PJLinkProjector
             }
         }
 
-        private static void Send(NetworkStream stream, string line)
+        public static void Send(NetworkStream stream, string line)
         {
             byte[] data = Encoding.UTF8.GetBytes(line + "\r");
             stream.Write(data, 0, data.Length);
         }
 
-        private static string ReadLine(NetworkStream stream)
+        public static string ReadLine(NetworkStream stream)
         {
             List<byte> line = new List<byte>();
             int b;
