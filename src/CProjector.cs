@@ -297,9 +297,9 @@ namespace プロジェクタ自動OFF
         /// </summary>
         private void ReceiveDataCallback(IAsyncResult ar)
         {
-            NetworkStream stream2 = (NetworkStream)ar.AsyncState;
+            NetworkStream ReadStream = (NetworkStream)ar.AsyncState;
 
-            if (stream2 == stream)
+            if (ReadStream == stream)
             {
                 if (ClientCheck())
                 {
@@ -344,7 +344,7 @@ namespace プロジェクタ自動OFF
             {
                 try
                 {
-                    stream2.EndRead(ar);
+                    ReadStream.EndRead(ar);
                 }
                 catch
                 {
@@ -398,7 +398,7 @@ namespace プロジェクタ自動OFF
                                 {
                                     case "1"://先頭が1の場合、後に続く乱数文字列を読み込む。
                                              //パスワード
-                                        string RondomNumber = Rxstring.Substring(9); ;
+                                        string RondomNumber = Rxstring.Substring(9);
                                         TX_Start(RondomNumber);
                                         break;
                                     case "0": // 認証不要
