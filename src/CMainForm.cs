@@ -151,7 +151,7 @@ namespace プロジェクタ自動OFF
 				Projector.ProjectorData.Update = false;
 				foreach (DataGridViewRow Row in DGV_ProjectorList.Rows)
 				{
-					if (Object.ReferenceEquals(Projector, (CProjector)Row.Cells["C_Projector"].Value) == true)
+					if (Object.ReferenceEquals(Projector, Row.Cells["C_Projector"].Value) == true)
 					{
 						Row.Cells["C_電源"].Value = DllShare.CFunction.Getマル(Projector.ProjectorData.Power);
 						Row.Cells["C_LampWarn"].Value = DllShare.CFunction.Getマル(Projector.ProjectorData.LampWarnTime < Math.Max(Projector.ProjectorData.LampTime1, Projector.ProjectorData.LampTime2));
