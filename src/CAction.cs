@@ -24,7 +24,7 @@ namespace プロジェクタ自動OFF
             Dispose(true);
         }
 
-        protected virtual void Dispose(bool flag)
+        protected virtual void Dispose(bool disposing)
         {
             if (T_Main10S != null)
             {
